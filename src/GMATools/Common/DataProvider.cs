@@ -1,0 +1,9 @@
+using System;
+
+namespace GMATools.Common
+{
+    public class DataProvider
+    {
+        public Func<float> GetData = null;
+    }
+}
