@@ -31,11 +31,11 @@ public class MainMenu : IMenu
         }
     }
 
-    /// <summary>
-    /// Quits without checking the answer.
-    /// </summary>
     public void Quit(bool r)
     {
-        Application.Quit();
+        if (r)
+        {
+            Application.Quit();
+        }
     }
 }

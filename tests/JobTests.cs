@@ -160,18 +160,21 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void EscapeAsksToExitAndYesQuits()
+    public void EscapeAsksToExitAndOnlyYesQuits()
     {
         Build();
         main.panel.gameObject.SetActive(true);
         menus.Show("MainMenu", null);
         Assert.False(main.panel.gameObject.activeSelf);
-        Engine.Press(KeyCode.Escape);
-        Engine.Frame();
-        Assert.True(menus.alert.activeSelf);
-        Assert.Equal("Exit? No Yes", menus.alertText.text + " " + menus.noText.text + " " + menus.yesText.text);
-        menus.Answer(true);
-        Assert.True(Application.quitRequested);
+        foreach (bool answer in new[] { false, true })
+        {
+            Engine.Press(KeyCode.Escape);
+            Engine.Frame();
+            Assert.True(menus.alert.activeSelf);
+            Assert.Equal("Exit? No Yes", menus.alertText.text + " " + menus.noText.text + " " + menus.yesText.text);
+            menus.Answer(answer);
+            Assert.Equal(answer, Application.quitRequested);
+        }
     }
 
     [Fact]
