@@ -78,8 +78,7 @@ public class AudioManager : MonoBehaviour
 
     public void Play()
     {
-        // Unlike the other overloads this does not check clips for null.
-        if (clips.Count < 1)
+        if (clips == null || clips.Count < 1)
         {
             return;
         }

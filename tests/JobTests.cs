@@ -40,6 +40,7 @@ public class AudioTests : SceneTest
     {
         AudioManager manager = AudioManager.Instance();
         Assert.Null(manager.clips);
+        manager.Play();
         Assert.True(manager.player.ignoreListenerPause && manager.player.ignoreListenerVolume);
         Assert.True(new GameObject("Copy").AddComponent<AudioManager>() == null);
         Assert.Same(manager, AudioManager.Instance());
