@@ -97,7 +97,7 @@ public class AudioManager : MonoBehaviour
 
     }
 
-    public void Play(int c)
+    public void Play(int index)
     {
         if (clips == null)
         {
@@ -115,17 +115,17 @@ public class AudioManager : MonoBehaviour
         listener = l.transform;
 
         // The index is clamped, so -3 plays the first clip and 99 plays the last.
-        if (c < 0)
+        if (index < 0)
         {
-            c = 0;
+            index = 0;
         }
 
-        if (c >= clips.Count)
+        if (index >= clips.Count)
         {
-            c = clips.Count - 1;
+            index = clips.Count - 1;
         }
 
-        AudioClip clip = clips[c];
+        AudioClip clip = clips[index];
         player.clip = clip;
         player.loop = true;
         player.Play();

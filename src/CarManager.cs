@@ -45,7 +45,7 @@ public class CarManager : MonoBehaviour
 	}
 
     List<GMACar> cars = new List<GMACar>();
-    Dictionary<string, GMACar> carsList = new Dictionary<string, GMACar>();
+    Dictionary<string, GMACar> carsByModel = new Dictionary<string, GMACar>();
 
     void LoadCars()
     {
@@ -74,27 +74,27 @@ public class CarManager : MonoBehaviour
             unsortedCars.RemoveAt(index);
         }
 
-        carsList.Clear();
+        carsByModel.Clear();
         for (int i = 0; i < this.cars.Count; ++i)
         {
             // Duplicate models get underscores until unique, so a second "A" becomes "A_", and
             // this renames the loaded asset itself.
-            while (carsList.ContainsKey(cars[i].model))
+            while (carsByModel.ContainsKey(cars[i].model))
             {
                 cars[i].model = cars[i].model + "_";
             }
-            carsList.Add(cars[i].model, cars[i]);
+            carsByModel.Add(cars[i].model, cars[i]);
         }
     }
 
     public GMACar GetCar(string model)
     {
-        if(!carsList.ContainsKey(model))
+        if(!carsByModel.ContainsKey(model))
         {
             return null;
         }
 
-        return carsList[model];
+        return carsByModel[model];
     }
 
     public GMACar GetCar(int n)
@@ -107,7 +107,7 @@ public class CarManager : MonoBehaviour
         return cars[n];
     }
 
-    public GMACar GetRandomCar(int d)
+    public GMACar GetRandomCar(int difficulty)
     {
         if (cars.Count < 1)
         {
@@ -115,21 +115,21 @@ public class CarManager : MonoBehaviour
         }
         // Difficulty sets the price cap: 3 or less gives 20000, 4 to 6 gives 40000, higher gives
         // 60000.
-        int maxp = 60000;
-        if (d <= 6)
+        int maxPrice = 60000;
+        if (difficulty <= 6)
         {
-            maxp = 40000;
+            maxPrice = 40000;
         }
-        if (d <= 3)
+        if (difficulty <= 3)
         {
-            maxp = 20000;
+            maxPrice = 20000;
         }
 
-        int c = UnityEngine.Random.Range(0, cars.Count);
+        int index = UnityEngine.Random.Range(0, cars.Count);
         // Up to ten redraws look for a car within the cap; after that the last draw is returned
         // even if it is over the cap.
-        for (int test = 0; test < 10 && cars[c].price > maxp; ++test, c = UnityEngine.Random.Range(0, cars.Count)) { }
-        return cars[c];
+        for (int redraw = 0; redraw < 10 && cars[index].price > maxPrice; ++redraw, index = UnityEngine.Random.Range(0, cars.Count)) { }
+        return cars[index];
     }
     public int CarsCount()
     {

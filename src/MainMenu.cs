@@ -31,9 +31,9 @@ public class MainMenu : IMenu
         }
     }
 
-    public void Quit(bool r)
+    public void Quit(bool answer)
     {
-        if (r)
+        if (answer)
         {
             Application.Quit();
         }

@@ -28,9 +28,9 @@ public class PauseMenu : IMenu
         MenuManager.Instance().ShowAlert("Exit?", 0.0f, 0, GoHome, "No", "Yes");
 
     }
-    public void GoHome(bool res)
+    public void GoHome(bool answer)
     {
-        if (res)
+        if (answer)
         {
             // Hides this menu before the scene load so it is not left showing.
             this.Hide();
