@@ -89,8 +89,7 @@ public class AudioManager : MonoBehaviour
             return;
         }
         listener = l.transform;
-        AudioClip clip = clips[UnityEngine.Random.Range(0, clips.Count)];
-        player.clip = clip;
+        player.clip = clips[UnityEngine.Random.Range(0, clips.Count)];
         player.loop = true;
         player.Play();
 
@@ -125,8 +124,7 @@ public class AudioManager : MonoBehaviour
             index = clips.Count - 1;
         }
 
-        AudioClip clip = clips[index];
-        player.clip = clip;
+        player.clip = clips[index];
         player.loop = true;
         player.Play();
 
